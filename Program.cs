@@ -68,9 +68,9 @@ public class Greenhouse
 
 		var first = GameObject.scene.First(o => o.name == "Visitor(Clone)");
 		var before = first.transform.eulerAngles.y;
-		first.SendMessage("OnControllerColliderHit", new ControllerColliderHit { collider = g.door.AddComponent<Collider>() });
+		first.SendMessage("OnControllerColliderHit", new ControllerColliderHit { collider = new GameObject("Wall").AddComponent<Collider>() });
 		Frames(0.25f);
-		Print($"first visitor bumps into the door: heading {before:F1} then {first.transform.eulerAngles.y:F1} degrees");
+		Print($"first visitor bumps into a wall: heading {before:F1} then {first.transform.eulerAngles.y:F1} degrees");
 		Frames(10);
 		foreach (var v in GameObject.scene.Where(o => o.name == "Visitor(Clone)"))
 			Print($"visitor at {v.transform.position}, heading {v.transform.eulerAngles.y:F1} degrees");
