@@ -26,7 +26,7 @@ public class Walking : MonoBehaviour
 	void Update()
 	{
 		// Rotate towards the target rotation over time.
-		transform.eulerAngles = Vector3.Slerp(transform.eulerAngles, targetRotation, Time.deltaTime * 4.0f);
+		transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.Euler(targetRotation), Time.deltaTime * 4.0f);
 		
 		// Forward vector relative to the direction the player is facing.
 		Vector3 forward = transform.TransformDirection(Vector3.forward);

@@ -158,16 +158,6 @@ namespace UnityEngine
 		public static implicit operator N.Vector3(Vector3 v) => new(v.x, v.y, v.z);
 		public static implicit operator Vector3(N.Vector3 v) => new(v.X, v.Y, v.Z);
 		public static Vector3 operator *(Vector3 v, float d) => (N.Vector3)v * d;
-
-		public static Vector3 Slerp(Vector3 a, Vector3 b, float t)
-		{
-			t = Mathf.Clamp(t, 0, 1);
-			N.Vector3 u = a, v = b, axis = N.Vector3.Cross(u, v);
-			if (axis == N.Vector3.Zero) return N.Vector3.Lerp(u, v, t);
-			float angle = MathF.Atan2(axis.Length(), N.Vector3.Dot(u, v));
-			var turned = N.Vector3.Transform(N.Vector3.Normalize(u), N.Quaternion.CreateFromAxisAngle(N.Vector3.Normalize(axis), angle * t));
-			return turned * (u.Length() * (1 - t) + v.Length() * t);
-		}
 	}
 
 	public struct Quaternion
@@ -176,6 +166,7 @@ namespace UnityEngine
 		const float Radians = MathF.PI / 180;
 		public float y => q.Y;
 		public static Quaternion Euler(float x, float y, float z) => new() { q = N.Quaternion.CreateFromYawPitchRoll(y * Radians, x * Radians, z * Radians) };
+		public static Quaternion Euler(Vector3 euler) => Euler(euler.x, euler.y, euler.z);
 		public static Quaternion Slerp(Quaternion a, Quaternion b, float t) => new() { q = N.Quaternion.Slerp(a.q, b.q, Mathf.Clamp(t, 0, 1)) };
 		public static Vector3 operator *(Quaternion rotation, Vector3 v) => N.Vector3.Transform(v, rotation.q);
 	}

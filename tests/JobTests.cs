@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityStandardAssets.ImageEffects;
 using Xunit;
@@ -137,7 +138,11 @@ public class JobTests
 		Bump("Wall", heading);
 		Frames(3);
 		Assert.InRange(visitor.transform.eulerAngles.y, heading - 45.01f, heading + 45.01f);
-		Bump("Wall", (visitor.transform.eulerAngles.y + 90) % 360);
+		typeof(Walking).GetField("heading", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(visitor.GetComponent<Walking>(), 300f);
+		visitor.transform.eulerAngles = new Vector3(0, 300, 0);
+		visitor.SendMessage("OnControllerColliderHit", new ControllerColliderHit { collider = other });
+		Engine.Step(0.05f);
+		Assert.Equal(318, visitor.transform.eulerAngles.y, 0.01); // past 360 to 30, the short way round
 	}
 
 	[Fact]
