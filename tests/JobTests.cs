@@ -126,11 +126,11 @@ public class JobTests
 		Frames(0.25f);
 		Assert.Equal(MathF.Sin(radians) * 0.225f, visitor.transform.position.x - start.x, 0.001);
 		Assert.Equal(MathF.Cos(radians) * 0.225f, visitor.transform.position.z - start.z, 0.001);
-		void Bump(string tag, float expected)
+		void Bump(string tag, float expected, float seconds = 0.25f)
 		{
 			other.gameObject.tag = tag;
 			visitor.SendMessage("OnControllerColliderHit", new ControllerColliderHit { collider = other });
-			Frames(0.25f);
+			Engine.Step(seconds);
 			Assert.Equal(expected, visitor.transform.eulerAngles.y, 0.01);
 		}
 		Bump("Floor", heading);
@@ -140,9 +140,7 @@ public class JobTests
 		Assert.InRange(visitor.transform.eulerAngles.y, heading - 45.01f, heading + 45.01f);
 		typeof(Walking).GetField("heading", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(visitor.GetComponent<Walking>(), 300f);
 		visitor.transform.eulerAngles = new Vector3(0, 300, 0);
-		visitor.SendMessage("OnControllerColliderHit", new ControllerColliderHit { collider = other });
-		Engine.Step(0.05f);
-		Assert.Equal(318, visitor.transform.eulerAngles.y, 0.01); // past 360 to 30, the short way round
+		Bump("Wall", 318, 0.05f); // past 360 to 30, the short way round
 	}
 
 	[Fact]
